@@ -35,16 +35,14 @@ public class LoadingTests : Play
         var menu = Find<Menu_1>();
         Program.Command("options");
         Program.Command("wait 1");
-        var resized = Resized;
+        var resized = Count("Resized Options");
         Assert.Equal("menu: options closed, music volume 0.33", Program.Command("resize 800 480"));
-        Assert.Equal(resized + 1, Resized);
+        Assert.Equal(resized + 1, Count("Resized Options"));
         Assert.Equal(new Vector2(200, 80), menu.start.GetComponent<RectTransform>().sizeDelta);
         Assert.Equal(new Vector2(133, 0), menu.optionPanel.rectTransform.anchoredPosition);
         Program.Command("start");
         Program.Command("resize 500 300");
-        Assert.Equal(resized + 1, Resized);
+        Assert.Equal(resized + 1, Count("Resized Options"));
         Assert.Equal(400, Find<LoadGameScene>().loadBar.GetComponent<RectTransform>().sizeDelta.x);
     }
-
-    int Resized => output.ToString().Split("Resized Options").Length;
 }

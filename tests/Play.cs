@@ -19,7 +19,9 @@ public abstract class Play
         Program.Start();
     }
 
-    protected int Ads => output.ToString().Split("SdkHelper.showAd").Length - 1;
+    protected int Ads => Count("SdkHelper.showAd");
+
+    protected int Count(string printed) => output.ToString().Split(printed).Length - 1;
 
     protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
