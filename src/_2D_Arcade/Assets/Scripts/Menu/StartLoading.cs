@@ -74,15 +74,9 @@ public class StartLoading : MonoBehaviour
         yield return new WaitForSeconds(3);
         while (backGround.color.a > 0.01f)
         {
-            Color bgColor = backGround.color;
-            Color lColor = loadingText.color;
-            bgColor -= new Color(0, 0, 0, 0.01f);
-            lColor -= new Color(0, 0, 0, 0.01f);
-            backGround.color = bgColor;
-            loadingText.color = lColor;
-            Color cColor = circleLoad.color;
-            cColor -= new Color(0, 0, 0, 0.01f);
-            circleLoad.color = cColor;
+            backGround.color -= new Color(0, 0, 0, 0.01f);
+            loadingText.color -= new Color(0, 0, 0, 0.01f);
+            circleLoad.color -= new Color(0, 0, 0, 0.01f);
             yield return null;
         }
         WhiteSDK.ShowAds();
