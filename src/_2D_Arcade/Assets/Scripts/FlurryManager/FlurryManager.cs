@@ -11,8 +11,8 @@ public class FlurryManager : MonoBehaviour
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
-        AndroidJavaObject flurryAgent = new AndroidJavaObject("com.flurry.android.FlurryAgent$Builder");
-        flurryAgent = flurryAgent.Call<AndroidJavaObject>("withLogEnabled", true);
-        flurryAgent.Call("build", currentActivity, flurryKey);
+        AndroidJavaObject flurryBuilder = new AndroidJavaObject("com.flurry.android.FlurryAgent$Builder");
+        flurryBuilder = flurryBuilder.Call<AndroidJavaObject>("withLogEnabled", true);
+        flurryBuilder.Call("build", currentActivity, flurryKey);
     }
 }
